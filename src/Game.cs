@@ -147,10 +147,7 @@ public class Game : MScene {
         }
 
         textLabel.text = Localization.getText (complete ? "win" : "lose");
-        if (complete)
-        {
-            mFinish.showStars(stars,true);
-        }
+        mFinish.showStars(stars,complete);
 		finish.SetActive (true);
 		
 		getButton ("PauseBtn").alpha = 0f;

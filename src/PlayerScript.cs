@@ -68,6 +68,7 @@ public class PlayerScript: MonoBehaviour {
 		labelDmg.rigidbody2D.velocity=new Vector2(0,1);
 		Destroy(labelDmg,1.5f);
 		labelLive.GetComponent<tk2dTextMesh>().text=live.ToString();
+		StartCoroutine(activeDmgFlag());
 		if(live<=0)
 		{
 			Destroy(gameObject);
