@@ -51,7 +51,7 @@ public static class Play {
 		if (level > 0) profile.levels = level + 1;
 		run("click PlayBtn");
 		press(tile(level + 1));
-		run("wait 0.5");
+		run("wait 1");
 		return Camera.main.GetComponent<Game>();
 	}
 
