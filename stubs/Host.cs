@@ -16,7 +16,6 @@ namespace UnityEngine {
 		internal static string pendingLevel;
 		public static bool quit;
 		public static string loadedLevel;
-		public static int errors;
 		static int frameCount;
 		static GameObject held;
 
@@ -63,7 +62,7 @@ namespace UnityEngine {
 			if (m == null) return;
 			try { m.Invoke(b, m.GetParameters().Length == 1 ? new[] { arg } : null); }
 			// As in Unity, an exception in a script is logged and the frame goes on.
-			catch (TargetInvocationException e) { errors++; Console.WriteLine("error in " + b.GetType().Name + "." + name + ": " + e.InnerException); }
+			catch (TargetInvocationException e) { Console.WriteLine("error in " + b.GetType().Name + "." + name + ": " + e.InnerException); }
 		}
 
 		static void Send(GameObject g, string name, object arg = null) {

@@ -103,12 +103,9 @@ namespace UnityEngine {
 		internal bool awoken, started;
 		public GameObject gameObject { get { return owner; } }
 		public Transform transform { get { return owner.transform; } }
-		public string tag { get { return owner.tag; } set { owner.tag = value; } }
 		public T GetComponent<T>() where T : class { return owner.GetComponent<T>(); }
 		public Component GetComponent(Type type) { return owner.GetComponent(type); }
-		public Component GetComponent(string type) { return owner.GetComponent(type); }
 		public T[] GetComponents<T>() where T : class { return owner.GetComponents<T>(); }
-		public Component GetComponentInChildren(Type type) { return owner.GetComponentInChildren(type); }
 		public T[] GetComponentsInChildren<T>() where T : class { return owner.GetComponentsInChildren<T>(); }
 		public Renderer renderer { get { return owner.renderer; } }
 		public Collider2D collider2D { get { return owner.collider2D; } }
@@ -159,7 +156,6 @@ namespace UnityEngine {
 				localPosition = new Vector3((d.x * c - d.y * n) / ls.x, (d.x * n + d.y * c) / ls.y, d.z / ls.z);
 			}
 		}
-		public int childCount { get { return children.Count; } }
 		public int GetChildCount() { return children.Count; }
 		public Transform GetChild(int index) { return children[index]; }
 	}
@@ -209,7 +205,6 @@ namespace UnityEngine {
 	public class Animator : Behaviour {
 		Dictionary<string, int> values = new Dictionary<string, int>();
 		public void SetBool(string key, bool value) { values[key] = value ? 1 : 0; }
-		public bool GetBool(string key) { return GetInteger(key) != 0; }
 		public void SetInteger(string key, int value) { values[key] = value; }
 		public int GetInteger(string key) { int v; return values.TryGetValue(key, out v) ? v : 0; }
 	}
@@ -352,7 +347,6 @@ namespace UnityEngine {
 		public float x, y;
 		public Vector2(float x, float y) { this.x = x; this.y = y; }
 		public static Vector2 operator +(Vector2 a, Vector2 b) { return new Vector2(a.x + b.x, a.y + b.y); }
-		public static Vector2 operator -(Vector2 a, Vector2 b) { return new Vector2(a.x - b.x, a.y - b.y); }
 		public static Vector2 operator *(Vector2 a, float d) { return new Vector2(a.x * d, a.y * d); }
 		public static float Distance(Vector2 a, Vector2 b) { return Mathf.Sqrt((a.x - b.x) * (a.x - b.x) + (a.y - b.y) * (a.y - b.y)); }
 		public static implicit operator Vector3(Vector2 v) { return new Vector3(v.x, v.y, 0); }
