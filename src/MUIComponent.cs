@@ -2,20 +2,11 @@ using UnityEngine;
 
 /// <summary>
 /// Base of the UI controls: position, size, alpha, scale and rotation over the transform and the
-/// renderer. OnInit runs once, before first use.
+/// renderer. OnInit runs once, when the component wakes.
 /// </summary>
 public class MUIComponent : MonoBehaviour {
-	bool inited;
-
 	void Awake () {
-		init ();
-	}
-
-	protected void init () {
-		if (!inited) {
-			inited = true;
-			OnInit ();
-		}
+		OnInit ();
 	}
 
 	protected virtual void OnInit () {}

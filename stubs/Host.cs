@@ -68,7 +68,7 @@ namespace UnityEngine {
 		static void Send(GameObject g, string name, object arg = null) {
 			foreach (var c in g.components.ToArray()) {
 				var b = c as MonoBehaviour;
-				if (b != null && !b.destroyed && (b.enabled || name == "Awake" || name == "OnDestroy")) Run(b, name, arg);
+				if (b != null && !b.destroyed && (b.enabled || name == "OnDestroy")) Run(b, name, arg);
 			}
 		}
 
