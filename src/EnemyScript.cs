@@ -7,7 +7,7 @@ using UnityEngine;
 public class EnemyScript : MonoBehaviour {
 	public GameObject labelLive;
 	public GameObject bullet;
-	public float flightTime = 2.5f;
+	const float flightTime = 2.5f;
 	int live;
 	bool activate;
 

@@ -240,7 +240,7 @@ namespace UnityEngine {
 			for (int i = 0; i + 1 < p.Length; i++) {
 				float x0 = p[i].x + offset.x, x1 = p[i + 1].x + offset.x;
 				if (x >= Math.Min(x0, x1) && x <= Math.Max(x0, x1))
-					return x1 == x0 ? Math.Max(p[i].y, p[i + 1].y) + offset.y : p[i].y + (p[i + 1].y - p[i].y) * (x - x0) / (x1 - x0) + offset.y;
+					return p[i].y + (p[i + 1].y - p[i].y) * (x - x0) / (x1 - x0) + offset.y;
 			}
 			return null;
 		}

@@ -148,7 +148,7 @@ public static class Scenes {
 		Host.makingAsset = false;
 
 		Game game = sceneCamera<Game> ();
-		make ("UICamera").AddComponent<Camera> ();
+		make ("UICamera");
 		game.backs = new GameObject[] { make ("back") };
 		game.backs[0].SetActive (false);
 		GameObject windAS = make ("windAS");

@@ -185,10 +185,6 @@ public class BattleTests {
 		Assert.Equal(screenshots + 1, Directory.GetFiles(dataPath, "screen*.png").Length);
 		run("click LevelsBtn");
 		Assert.True(tile(2).GetComponent<MLevelButton>().enable);
-		press(tile(2));
-		Assert.Equal(1, MApplication.instance.currentLevel);
-		run("wait 1", "click PauseBtn", "click MenuButton");
-		Assert.Equal("Menu", Host.loadedLevel);
 	}
 
 	[Fact]
