@@ -126,15 +126,14 @@ public class Game : MScene {
         if (complete)
         {
             // More than 3 starting units gives one star per survivor, capped at 3. Exactly 2 gives
-            // 3-(survivors-2): 2 survivors give 3, 1 survivor gives 4, capped to 3. Any other
-            // count gives 3.
+            // 3-(2-survivors): 2 survivors give 3, 1 survivor gives 2. Any other count gives 3.
             if (maxPlayer > 3)
             {
                 stars = GameObject.FindGameObjectsWithTag("Player").Length;
             }
             else if (maxPlayer == 2)
             {
-                stars = 3 - (GameObject.FindGameObjectsWithTag("Player").Length - 2);
+                stars = 3 - (2 - GameObject.FindGameObjectsWithTag("Player").Length);
             }
             else
             {
@@ -154,10 +153,10 @@ public class Game : MScene {
 		getButton ("PauseBtn").collider2D.enabled=false;
 		if (complete) {
 			MApplication.instance.profile.setStars(MApplication.instance.currentLevel, stars);
-			// levels is the number of unlocked levels and is set, not incremented. Index
-			// currentLevel+1 becomes selectable because Levels opens a tile only when its index is
-			// below this value.
-			MApplication.instance.profile.levels = MApplication.instance.currentLevel + 2;
+			// levels is the number of unlocked levels and never drops, so replaying an earlier level
+			// keeps later ones open. Index currentLevel+1 becomes selectable because Levels opens a
+			// tile only when its index is below this value.
+			MApplication.instance.profile.levels = Mathf.Max(MApplication.instance.profile.levels, MApplication.instance.currentLevel + 2);
 		}
 	}
 	
@@ -190,6 +189,7 @@ public class Game : MScene {
             GameObject[] array = GameObject.FindGameObjectsWithTag("Player");
 
             if (checkWin()) {
+                timerFlag = false;
                 return;
             }
 
@@ -235,6 +235,7 @@ public class Game : MScene {
 
 
             if (checkWin()) {
+                timerFlag = false;
                 return;
             }
             if (indexSelectEnemy >= array.Length)
@@ -355,6 +356,9 @@ public class Game : MScene {
             if (timerFlag)
             {
                 labelTimer.gameObject.SetActive(true);
+                // Kept while the unit lives, so the turn still passes to the other side if it dies.
+                if (selectWorm != null)
+                    tagLastWorm = selectWorm.tag;
                 // Truncates toward zero: 30 - 12.7 = 17.3 shows 17.
                 int timer = (int)(timeToFinish - (Time.time - startTime));
                 if (timeToFinish - (Time.time - startTime) < 0)
@@ -362,7 +366,7 @@ public class Game : MScene {
                     // Cleared first because activeEnemy and activePlayer start a turn only when
                     // timerFlag is false.
                     timerFlag = false;
-                    if (selectWorm.tag == "Player")
+                    if (tagLastWorm == "Player")
                     {
                         activeEnemy();
                     }

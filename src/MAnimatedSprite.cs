@@ -60,6 +60,8 @@ public class MAnimatedSprite : MSprite {
 
   public void play(int startFrame = 1, int endFrame = -1, bool once = false, Func complete = null) {
     stop();
+    sequence = null;
+    time = 0;
     _startFrame = startFrame - 1;
     _endFrame   = endFrame > 0 ? endFrame - 1 : frames.Length - 1;
     this.once   = once;
@@ -76,8 +78,9 @@ public class MAnimatedSprite : MSprite {
     if (sequence == null || sequence.Length == 0) return;
     if (sequence[0] < 1 || sequence[0] > this.frames.Length) return;
     _current = sequence[0] - 1;
-    // The stop() inside this call leaves sequence set, so Update follows the sequence branch.
+    // The range play clears sequence, so it is set again after it and Update follows the sequence.
     play(_current + 1, -1, once, complete);
+    sequence = frames;
   }
 
   public void stop(bool complete = false) {

@@ -111,6 +111,8 @@ public class MFinish : MonoBehaviour {
 
 	void OnDestroy ()
 	{
+		// The freeze above outlasts a scene load, so leaving the finish screen lifts it.
+		Time.timeScale = 1;
 	}
 
 }

@@ -44,11 +44,11 @@ public class TerrainRandomScript : MonoBehaviour {
 			i++;
 			if(i == 20){
 				pos.y+=2;
-				Instantiate(worm,pos,new Quaternion(0,0,0,0));
+				Instantiate(worm,pos,Quaternion.identity);
 			}
 			if(i == 40){
 				pos.y+=2;
-				Instantiate(enemy,pos,new Quaternion(0,0,0,0));
+				Instantiate(enemy,pos,Quaternion.identity);
 				i=0;
 			}
 		}

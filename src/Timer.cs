@@ -19,8 +19,9 @@ public class Timer : UnityEngine.MonoBehaviour {
     if (counter < count) StartCoroutine(MyMethod(count, timeSec));
   }
   public void stop() {
-    counter = 1;
-    _pause = true;
+    StopAllCoroutines();
+    counter = 0;
+    _pause = false;
   }
 
   System.Collections.IEnumerator MyMethod(int count, float timeSec) {

@@ -101,6 +101,8 @@ namespace UnityEngine {
 			Step(call);
 		}
 
+		internal static void StopRoutines(MonoBehaviour owner) { routines.RemoveAll(call => call.owner == owner); }
+
 		static void Step(Call call) {
 			if (!call.routine.MoveNext()) { routines.Remove(call); return; }
 			var wait = call.routine.Current as WaitForSeconds;

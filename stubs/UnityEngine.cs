@@ -120,6 +120,7 @@ namespace UnityEngine {
 	public class MonoBehaviour : Behaviour {
 		public void Invoke(string method, float time) { Host.invokes.Add(new Host.Call { owner = this, method = method, time = Time.time + time }); }
 		public void StartCoroutine(IEnumerator routine) { Host.StartRoutine(this, routine); }
+		public void StopAllCoroutines() { Host.StopRoutines(this); }
 	}
 
 	public class Transform : Component {

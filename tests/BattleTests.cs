@@ -176,6 +176,7 @@ public class BattleTests {
 		shootAtOwnFeet();
 		run("wait 6");
 		Assert.Equal("You win!", text("finishLabel"));
+		Assert.Null(GameObject.Find("timerLabel"));
 		run("wait 3");
 		Assert.All(Camera.main.GetComponent<Game>().finish.GetComponent<MFinish>().starsFill, s => Assert.True(s.activeSelf));
 		Assert.Equal(3, profile.getStars(0));
@@ -185,6 +186,7 @@ public class BattleTests {
 		Assert.Equal(screenshots + 1, Directory.GetFiles(dataPath, "screen*.png").Length);
 		run("click LevelsBtn");
 		Assert.True(tile(2).GetComponent<MLevelButton>().enable);
+		Assert.Equal(1f, Time.timeScale);
 	}
 
 	[Fact]
@@ -206,11 +208,12 @@ public class BattleTests {
 	public void StarsCountTheSurvivorsWhenMoreThanThreeUnitsStarted() {
 		battle(1);
 		Assert.Equal(4, all("Player").Length);
+		profile.levels = 5;
 		foreach (GameObject p in all("Player").Where(p => p != active).Take(2)) Object.Destroy(p);
 		removeAll("Enemy");
 		shootAtOwnFeet();
 		run("wait 6");
 		Assert.Equal(2, profile.getStars(1));
-		Assert.Equal(3, profile.levels);
+		Assert.Equal(5, profile.levels);
 	}
 }

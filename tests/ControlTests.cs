@@ -17,6 +17,8 @@ public class ControlTests {
 		anim.frames = new Sprite[5];
 		for (int i = 0; i < 5; i++) anim.frames[i] = Sprite.Create(new Texture2D(1, 1), new Rect(0, 0, 1, 1), new Vector2());
 		run("wait 0.02");
+		anim.play(new[] { 5, 1 });
+		run("wait 0.4");
 		anim.play(2, 4);
 		run("wait 0.1");
 		Assert.Equal(3, anim.currentFrame);
@@ -66,6 +68,10 @@ public class ControlTests {
 		timer.start();
 		run("wait 1.5");
 		Assert.Equal(5, ticks);
+		timer.stop();
+		timer.start();
+		run("wait 1.5");
+		Assert.Equal(7, ticks);
 	}
 
 	[Fact]
