@@ -113,7 +113,7 @@ public class Game : MScene {
 	/// </summary>
 	public void Complete (bool complete, int stars){
 		
-		MFinish mFinish =(object) finish.GetComponent("MFinish") as MFinish; 
+		MFinish mFinish = finish.GetComponent("MFinish") as MFinish; 
 		
 		tk2dTextMesh textLabel = mFinish.label;
      

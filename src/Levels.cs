@@ -44,7 +44,7 @@ public class Levels : MScene {
 								
 				GameObject temp = Instantiate(tile, new Vector3(x, y, 0f), Quaternion.identity) as GameObject;
 			
-				MLevelButton mButton = (object) temp.GetComponent(typeof(MLevelButton)) as MLevelButton;
+				MLevelButton mButton = temp.GetComponent(typeof(MLevelButton)) as MLevelButton;
 				// The level index is i*cols+j. A tile opens only while that index is below
 				// profile.levels.
 				int star = MApplication.instance.profile.getStars(i * cols + j);
@@ -63,7 +63,7 @@ public class Levels : MScene {
 				} else {
 					mButton.enable = false;
 				}
-				tk2dTextMesh label =(object) temp.GetComponentInChildren(typeof(tk2dTextMesh)) as tk2dTextMesh; 
+				tk2dTextMesh label = temp.GetComponentInChildren(typeof(tk2dTextMesh)) as tk2dTextMesh; 
 				label.text = (i * cols + j + 1).ToString();
 				btns.Add(temp);				
 			}
@@ -88,7 +88,7 @@ public class Levels : MScene {
 		for (int i = 0; i < raws; i ++) {
 			for (int j = 0; j < cols; j++) {
 				GameObject temp = btns[i * cols + j];
-				MButton mButton =(object) temp.GetComponent(typeof(MButton)) as MButton; 
+				MButton mButton = temp.GetComponent(typeof(MButton)) as MButton; 
 				
 				mButton.x = MApplication.instance.worldViewArea.x + dx * (j + 0.5f) ;
 				mButton.y = MApplication.instance.worldViewArea.yMax - offY - dy * (i + 0.5f);

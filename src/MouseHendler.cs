@@ -161,7 +161,6 @@ public class MouseHendler : MonoBehaviour
 	/// </summary>
 	public void attack(){
 		GunsScript temp = Game.selectWorm.GetComponent<PlayerScript>().guns.gameObject.GetComponent<GunsScript>();
-		int index = Game.selectWorm.GetComponent<PlayerScript>().indexGun;
 		createBullet ();
 		temp.deactivateGuns ();
 		Game.selectWorm.GetComponent<PlayerScript>().arrPers[SelectPers.indexSelectPers].GetComponent<Animator>().SetInteger("state", 0);
@@ -204,7 +203,6 @@ public class MouseHendler : MonoBehaviour
 	}
 
 	private void createBullet(){
-		int index = Game.selectWorm.GetComponent<PlayerScript>().indexGun + 1;
 		GameObject.Find ("MHandler").GetComponent<BoxCollider2D> ().enabled = false;
 		Vector3 pos = Game.selectWorm.GetComponent<PlayerScript>().createBulletPos.transform.position;
 		var temp = Instantiate(bulletTMP, pos, new Quaternion(0,0,0,0)) as GameObject;

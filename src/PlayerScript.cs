@@ -255,15 +255,15 @@ public class PlayerScript: MonoBehaviour {
 				// The weapon4 button shrinks to 0.7 while an air strike is armed.
 				if (flagSelectAviaStrike) {
 
-					MButton mbutton = GameObject.Find ("weapon4".ToString()).GetComponent <MButton> ();
+					MButton mbutton = GameObject.Find ("weapon4").GetComponent <MButton> ();
 					scaleN = 0.7f;
-					GameObject.Find ("weapon4".ToString()).GetComponent <MButton> ().scaleY=scaleN;
+					GameObject.Find ("weapon4").GetComponent <MButton> ().scaleY=scaleN;
 					mbutton.scaleX=scaleN;
 
 				} else {
-					MButton mbutton = GameObject.Find ("weapon4".ToString()).GetComponent <MButton> ();
+					MButton mbutton = GameObject.Find ("weapon4").GetComponent <MButton> ();
 					scaleN = 1f;
-					GameObject.Find ("weapon4".ToString()).GetComponent <MButton> ().scaleY=scaleN;
+					GameObject.Find ("weapon4").GetComponent <MButton> ().scaleY=scaleN;
 					mbutton.scaleX=scaleN;
 
 					
