@@ -59,14 +59,14 @@ public class Game : MScene {
 		myInit ();
         // Deferred 0.1 s. The first turn and maxPlayer read Player-tagged objects, and the terrain
         // script spawns those in its Start.
-        Invoke("kostyl", 0.1f);
+        Invoke("lateInit", 0.1f);
 
 //------------LEVELS
         maps[MApplication.instance.currentLevel].active = true;
 
 
 	}
-	void kostyl(){
+	void lateInit(){
 		GameObject.Find("UICamera").transform.position = new Vector3(-100,-100,GameObject.Find("UICamera").transform.position.z);
         podlojkaGuns.SetActive(false);
         podlojkaCamera.SetActive(false);
@@ -186,7 +186,7 @@ public class Game : MScene {
 				gunsBtn[i].GetComponent<BoxCollider2D>().enabled=true;
 			}
            
-            GameObject[] array = GameObject.FindGameObjectsWithTag("Player");
+            GameObject[] players = GameObject.FindGameObjectsWithTag("Player");
 
             if (checkWin()) {
                 timerFlag = false;
@@ -194,16 +194,16 @@ public class Game : MScene {
             }
 
 
-            // Wrapped before use because units may have died since the last turn and shortened the
-            // array.
-            if (indexSelectPlayer >= array.Length)
+            // Wrapped before use because units may have died since the last turn and shortened
+            // players.
+            if (indexSelectPlayer >= players.Length)
             {
                 indexSelectPlayer = 0;
             }
             if (selectWorm != null)
                 selectWorm.GetComponent<EnemyScript>().deactivateWorm();
 
-            selectWorm = array[indexSelectPlayer];
+            selectWorm = players[indexSelectPlayer];
             Vector3 pos = selectWorm.transform.position;
             // The camera moves over the selected unit but keeps its own z.
             pos.z = transform.position.z;
@@ -212,7 +212,7 @@ public class Game : MScene {
 
             indexSelectPlayer++;
 
-            if (indexSelectPlayer >= array.Length)
+            if (indexSelectPlayer >= players.Length)
             {
                 indexSelectPlayer = 0;
             }
@@ -230,7 +230,7 @@ public class Game : MScene {
             startTime = Time.time;
             timerFlag = true;
             GameObject.Find("MHandler").GetComponent<BoxCollider2D>().enabled = false;
-            GameObject[] array = GameObject.FindGameObjectsWithTag("Enemy");
+            GameObject[] enemies = GameObject.FindGameObjectsWithTag("Enemy");
 
 
 
@@ -238,14 +238,14 @@ public class Game : MScene {
                 timerFlag = false;
                 return;
             }
-            if (indexSelectEnemy >= array.Length)
+            if (indexSelectEnemy >= enemies.Length)
             {
                 indexSelectEnemy = 0;
             }
             if (selectWorm != null)
                 selectWorm.GetComponent<PlayerScript>().deactivateWorm();
             
-            selectWorm = array[indexSelectEnemy];
+            selectWorm = enemies[indexSelectEnemy];
             Vector3 pos = selectWorm.transform.position;
             pos.z = transform.position.z;
             transform.position = pos;
@@ -253,7 +253,7 @@ public class Game : MScene {
 
             selectWorm.GetComponent<EnemyScript>().activateWorm();
             indexSelectEnemy++;
-            if (indexSelectEnemy >= array.Length)
+            if (indexSelectEnemy >= enemies.Length)
             {
                 indexSelectEnemy = 0;
             }
@@ -360,7 +360,7 @@ public class Game : MScene {
                 if (selectWorm != null)
                     tagLastWorm = selectWorm.tag;
                 // Truncates toward zero: 30 - 12.7 = 17.3 shows 17.
-                int timer = (int)(timeToFinish - (Time.time - startTime));
+                int secondsLeft = (int)(timeToFinish - (Time.time - startTime));
                 if (timeToFinish - (Time.time - startTime) < 0)
                 {
                     // Cleared first because activeEnemy and activePlayer start a turn only when
@@ -375,7 +375,7 @@ public class Game : MScene {
                         activePlayer();
                     }
                 }
-                labelTimer.text = timer.ToString();
+                labelTimer.text = secondsLeft.ToString();
 
             }
             else

@@ -134,10 +134,10 @@ public class PlayerScript: MonoBehaviour {
 	{
 		yield return new WaitForSeconds(1);
 		flagDmg=true;
-		GameObject[] arrEnemyWorm = GameObject.FindGameObjectsWithTag("Player");
-		if(arrEnemyWorm.Length<=0)
+		GameObject[] arrPlayerWorm = GameObject.FindGameObjectsWithTag("Player");
+		if(arrPlayerWorm.Length<=0)
 		{
-			Camera.main.GetComponent<Game>().Complete(false,arrEnemyWorm.Length);
+			Camera.main.GetComponent<Game>().Complete(false,arrPlayerWorm.Length);
 		}
 	}
 
@@ -203,10 +203,10 @@ public class PlayerScript: MonoBehaviour {
 		Vector3 spos = Game.selectWorm.transform.position;
 		spos.y+=1.5f;
 		selectArrow.transform.position =spos;
-		StartCoroutine(MyMethod());
+		StartCoroutine(hideSelectArrow());
 	}
 
-	IEnumerator MyMethod() {
+	IEnumerator hideSelectArrow() {
 		yield return new WaitForSeconds(5);
 		GameObject.Find("selectArrow").GetComponent<Animator>().SetBool("show",false);
 	}
@@ -315,12 +315,12 @@ public class PlayerScript: MonoBehaviour {
 				Vector3 posc= transform.position;
 				posc.z=Camera.main.transform.position.z;
 				Camera.main.transform.position=posc;
-				int multiplaer =1;
-				if(speedX<0)multiplaer=-1;
+				int direction =1;
+				if(speedX<0)direction=-1;
 
 				// The worm moves by spinning its body: -150 deg/s for positive speedX, +150 for
 				// negative.
-				rigidbody2D.angularVelocity=-multiplaer*150;
+				rigidbody2D.angularVelocity=-direction*150;
 				
 			}
 			if(speedX==0)

@@ -16,7 +16,7 @@ public class Timer : UnityEngine.MonoBehaviour {
   }
   public void start() {
     // Does nothing once all ticks have fired, until newTimer resets the counter.
-    if (counter < count) StartCoroutine(MyMethod(count, timeSec));
+    if (counter < count) StartCoroutine(tick(count, timeSec));
   }
   public void stop() {
     StopAllCoroutines();
@@ -24,14 +24,14 @@ public class Timer : UnityEngine.MonoBehaviour {
     _pause = false;
   }
 
-  System.Collections.IEnumerator MyMethod(int count, float timeSec) {
+  System.Collections.IEnumerator tick(int count, float timeSec) {
     counter ++;
     yield return new UnityEngine.WaitForSeconds(timeSec);
     if (!_pause) {
       timerHendler(this);
       // Ticks chain one coroutine each. With count 3 and timeSec 0.5, the handler fires at 0.5,
       // 1.0 and 1.5 seconds.
-      if (counter < count) StartCoroutine(MyMethod(count, timeSec));
+      if (counter < count) StartCoroutine(tick(count, timeSec));
     } else {
       // A paused tick is rolled back, so start() resumes with the same number of ticks left.
       counter --;
