@@ -62,8 +62,8 @@ public class EnemyScript : MonoBehaviour {
 		Vector3 start = transform.position;
 		start.y += 1f;
 		Vector3 d = target.transform.position - start;
-		GameObject temp = Instantiate (bullet, start, Quaternion.identity) as GameObject;
-		temp.GetComponent<Rigidbody2D> ().velocity = new Vector2 (d.x / flightTime, d.y / flightTime + 0.5f * 9.81f * flightTime);
-		temp.GetComponent<BulletScript> ().index = 2;
+		GameObject shot = Instantiate (bullet, start, Quaternion.identity) as GameObject;
+		shot.GetComponent<Rigidbody2D> ().velocity = new Vector2 (d.x / flightTime, d.y / flightTime + 0.5f * 9.81f * flightTime);
+		shot.GetComponent<BulletScript> ().index = 2;
 	}
 }

@@ -42,9 +42,9 @@ public class Levels : MScene {
 				float x = MApplication.instance.worldViewArea.x + dx * (j + 0.5f);
 				float y = MApplication.instance.worldViewArea.yMax - offY - dy * (i + 0.5f) + 0.1f;
 								
-				GameObject temp = Instantiate(tile, new Vector3(x, y, 0f), Quaternion.identity) as GameObject;
+				GameObject btn = Instantiate(tile, new Vector3(x, y, 0f), Quaternion.identity) as GameObject;
 			
-				MLevelButton mButton = temp.GetComponent(typeof(MLevelButton)) as MLevelButton;
+				MLevelButton mButton = btn.GetComponent(typeof(MLevelButton)) as MLevelButton;
 				// The level index is i*cols+j. A tile opens only while that index is below
 				// profile.levels.
 				int star = MApplication.instance.profile.getStars(i * cols + j);
@@ -63,9 +63,9 @@ public class Levels : MScene {
 				} else {
 					mButton.enable = false;
 				}
-				tk2dTextMesh label = temp.GetComponentInChildren(typeof(tk2dTextMesh)) as tk2dTextMesh; 
+				tk2dTextMesh label = btn.GetComponentInChildren(typeof(tk2dTextMesh)) as tk2dTextMesh; 
 				label.text = (i * cols + j + 1).ToString();
-				btns.Add(temp);				
+				btns.Add(btn);				
 			}
 		}
 		// The template is destroyed once all copies exist.
@@ -87,8 +87,8 @@ public class Levels : MScene {
 		
 		for (int i = 0; i < raws; i ++) {
 			for (int j = 0; j < cols; j++) {
-				GameObject temp = btns[i * cols + j];
-				MButton mButton = temp.GetComponent(typeof(MButton)) as MButton; 
+				GameObject btn = btns[i * cols + j];
+				MButton mButton = btn.GetComponent(typeof(MButton)) as MButton; 
 				
 				mButton.x = MApplication.instance.worldViewArea.x + dx * (j + 0.5f) ;
 				mButton.y = MApplication.instance.worldViewArea.yMax - offY - dy * (i + 0.5f);

@@ -8,9 +8,9 @@ public class MouseHendler : MonoBehaviour
 	private Vector3 mouseStartPosition;
 	private MSprite dirrectArrow;
 	public GameObject bulletTMP;
-	private GameObject WinnerLine;
+	private GameObject aimLine;
 	private float angle;
-	private float strenght;
+	private float strength;
 
 	private Vector3 tmpMousePos = Vector3.zero;
 
@@ -51,11 +51,11 @@ public class MouseHendler : MonoBehaviour
 	}
 
 	private void drawLine(Vector3 FirstPoint, Vector3 LastPoint) {
-		if (WinnerLine != null) {
-			Destroy(WinnerLine);
+		if (aimLine != null) {
+			Destroy(aimLine);
 		}
-		WinnerLine = new GameObject();
-		LineRenderer LR = WinnerLine.AddComponent<LineRenderer>();
+		aimLine = new GameObject();
+		LineRenderer LR = aimLine.AddComponent<LineRenderer>();
 		LR.useWorldSpace = true;
 		Color col = new Color(1.0f, 1.0f, 1.0f);
 		LR.SetColors(col, col);
@@ -78,15 +78,15 @@ public class MouseHendler : MonoBehaviour
 			// position is used, the aim points opposite the drag.
 			angle = Mathf.Atan2(mouseStartPosition.x - Input.mousePosition.x, mouseStartPosition.y - Input.mousePosition.y);
 			Vector3 pos = Game.selectWorm.GetComponent<PlayerScript>().transform.position;
-			float temp = angle * 180 / Mathf.PI;
+			float degrees = angle * 180 / Mathf.PI;
 			// Positive degrees mean the drag went left, so the fighter faces right. An exact 0 or
 			// ±180 matches neither branch and leaves the facing unchanged.
-			if (temp > 0 && temp < 180) {
+			if (degrees > 0 && degrees < 180) {
 				Game.selectWorm.GetComponent<PlayerScript>().skelet.GetComponent<MSprite>().scaleX = Game.selectWorm.GetComponent<PlayerScript>().baseScale;
 				Game.selectWorm.GetComponent<PlayerScript>().guns.rotation = -angle * 180 / Mathf.PI - 90;
 				Game.selectWorm.GetComponent<PlayerScript>().guns.scaleX = -1;
 				Game.selectWorm.GetComponent<PlayerScript>().guns.scaleY = -1;
-			} if (temp < 0 && temp > -180) {
+			} if (degrees < 0 && degrees > -180) {
 				Game.selectWorm.GetComponent<PlayerScript>().skelet.GetComponent<MSprite>().scaleX = -Game.selectWorm.GetComponent<PlayerScript>().baseScale;
 				Game.selectWorm.GetComponent<PlayerScript>().guns.rotation = -(-angle * 180 / Mathf.PI - 90);
 				Game.selectWorm.GetComponent<PlayerScript>().guns.scaleX = 1;
@@ -98,16 +98,16 @@ public class MouseHendler : MonoBehaviour
 			// The drag length is scaled so 200 pixels gives full power. Strength is clamped to
 			// 0.1..1, so a 100 pixel drag gives 0.5 and a click with no drag still gives 0.1.
 			if (Vector3.Distance(mouseStartPosition, Input.mousePosition) / 200 > 1) {
-				strenght = 1;
+				strength = 1;
 			} else {
-				strenght = Vector3.Distance(mouseStartPosition, Input.mousePosition) / 200;
+				strength = Vector3.Distance(mouseStartPosition, Input.mousePosition) / 200;
 			}
 
-			if (strenght < 0.1f) {
-				strenght = 0.1f;
+			if (strength < 0.1f) {
+				strength = 0.1f;
 			}
 		
-			dirrectArrow.GetComponent<MSlider> ().value = strenght;
+			dirrectArrow.GetComponent<MSlider> ().value = strength;
 			// The arrow sits 1 + 2*scaleX world units from the fighter along the aim direction,
 			// using the same sin/cos split as the bullet velocity.
 			pos.x += (1 + dirrectArrow.scaleX * 2) * Mathf.Sin (angle);
@@ -138,11 +138,11 @@ public class MouseHendler : MonoBehaviour
 		if (flagMouseDown) {
 			// Power is doubled on release, so the launch speed is strength * 30, giving 3..30
 			// units per second.
-			strenght *= 2;
+			strength *= 2;
 			attack ();
 			flagMouseDown = false;
-			if (WinnerLine != null) {
-				Destroy (WinnerLine);
+			if (aimLine != null) {
+				Destroy (aimLine);
 			}
 			// The arrow is parked far off screen instead of being hidden.
 			dirrectArrow.transform.position = new Vector3(100,100, 100);
@@ -160,9 +160,9 @@ public class MouseHendler : MonoBehaviour
 	/// spawn point and gun index from the selected fighter.
 	/// </summary>
 	public void attack(){
-		GunsScript temp = Game.selectWorm.GetComponent<PlayerScript>().guns.gameObject.GetComponent<GunsScript>();
+		GunsScript gunsScript = Game.selectWorm.GetComponent<PlayerScript>().guns.gameObject.GetComponent<GunsScript>();
 		createBullet ();
-		temp.deactivateGuns ();
+		gunsScript.deactivateGuns ();
 		Game.selectWorm.GetComponent<PlayerScript>().arrPers[SelectPers.indexSelectPers].GetComponent<Animator>().SetInteger("state", 0);
 	}
 
@@ -185,8 +185,8 @@ public class MouseHendler : MonoBehaviour
 			btn.GetComponent<BoxCollider2D>().enabled = false;
 		}
 		GameObject.Find ("MHandler").GetComponent<BoxCollider2D> ().enabled = false;
-		if (WinnerLine != null) {
-			Destroy (WinnerLine);
+		if (aimLine != null) {
+			Destroy (aimLine);
 		}
 		Camera.main.GetComponent<Game> ().activeNextWorm ();
 	}
@@ -194,21 +194,21 @@ public class MouseHendler : MonoBehaviour
 	private void minigunShoot(){
 		if (Game.selectWorm != null) {
 			Vector3 pos = Game.selectWorm.GetComponent<PlayerScript>().transform.position;
-			var temp = Instantiate(bulletTMP, pos, new Quaternion(0,0,0,0)) as GameObject;
-			strenght *= 100;
-			temp.GetComponent<Rigidbody2D>().velocity = new Vector2(strenght * 10 * Mathf.Sin(angle), strenght * 10 * Mathf.Cos(angle));
-			temp.GetComponent<BulletScript>().index = 2;
-			Destroy(temp, 5);
+			var bullet = Instantiate(bulletTMP, pos, new Quaternion(0,0,0,0)) as GameObject;
+			strength *= 100;
+			bullet.GetComponent<Rigidbody2D>().velocity = new Vector2(strength * 10 * Mathf.Sin(angle), strength * 10 * Mathf.Cos(angle));
+			bullet.GetComponent<BulletScript>().index = 2;
+			Destroy(bullet, 5);
 		}
 	}
 
 	private void createBullet(){
 		GameObject.Find ("MHandler").GetComponent<BoxCollider2D> ().enabled = false;
 		Vector3 pos = Game.selectWorm.GetComponent<PlayerScript>().createBulletPos.transform.position;
-		var temp = Instantiate(bulletTMP, pos, new Quaternion(0,0,0,0)) as GameObject;
+		var bullet = Instantiate(bulletTMP, pos, new Quaternion(0,0,0,0)) as GameObject;
 		// Velocity is split with sin for x and cos for y, which matches the up-based angle from
 		// OnMouseDrag.
-		temp.GetComponent<Rigidbody2D>().velocity = new Vector2(strenght * 15 * Mathf.Sin(angle), strenght * 15 * Mathf.Cos(angle));
-		temp.GetComponent<BulletScript>().index = Game.selectWorm.GetComponent<PlayerScript>().indexGun;
+		bullet.GetComponent<Rigidbody2D>().velocity = new Vector2(strength * 15 * Mathf.Sin(angle), strength * 15 * Mathf.Cos(angle));
+		bullet.GetComponent<BulletScript>().index = Game.selectWorm.GetComponent<PlayerScript>().indexGun;
 	}
 }

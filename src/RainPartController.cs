@@ -25,17 +25,17 @@ public class RainPartController : MonoBehaviour {
 		if(flagDmg){
 			flagDmg=false;
 			GameObject.Find("terrain").GetComponent<MyTestScrip>().editMesh(transform.position,range);
-			foreach (GameObject fooObj in GameObject.FindGameObjectsWithTag("Player")) 
+			foreach (GameObject unit in GameObject.FindGameObjectsWithTag("Player")) 
 			{
 				// Only units strictly closer than range take damage, measured in 3D.
-				if(Vector3.Distance(fooObj.transform.position,gameObject.transform.position)<range){
-					fooObj.GetComponent<PlayerScript>().damage(dmg);
+				if(Vector3.Distance(unit.transform.position,gameObject.transform.position)<range){
+					unit.GetComponent<PlayerScript>().damage(dmg);
 				}
 			}
-			foreach (GameObject fooObj in GameObject.FindGameObjectsWithTag("Enemy")) 
+			foreach (GameObject unit in GameObject.FindGameObjectsWithTag("Enemy")) 
 			{
-				if(Vector3.Distance(fooObj.transform.position,gameObject.transform.position)<range){
-					fooObj.GetComponent<EnemyScript>().damage(dmg);
+				if(Vector3.Distance(unit.transform.position,gameObject.transform.position)<range){
+					unit.GetComponent<EnemyScript>().damage(dmg);
 				}
 			}
 		}

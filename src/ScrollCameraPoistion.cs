@@ -37,19 +37,19 @@ public class ScrollCameraPoistion : MonoBehaviour {
 		case AligmentType.LEFT:
 			// Padding is multiplied by scaleFactor so it grows with the display. Only x changes,
 			// and y and z are kept.
-			Vector3 viewArea = Camera.main.ScreenToWorldPoint(new Vector3(MApplication.instance.viewArea.x + aligmentPadding.x*MApplication.instance.scaleFactor,0));
-			Vector3 viewAreaPos =transform.position;
-			viewAreaPos.x = viewArea.x;
-			transform.position = viewAreaPos;
+			Vector3 worldPoint = Camera.main.ScreenToWorldPoint(new Vector3(MApplication.instance.viewArea.x + aligmentPadding.x*MApplication.instance.scaleFactor,0));
+			Vector3 position =transform.position;
+			position.x = worldPoint.x;
+			transform.position = position;
 			break;
 		case AligmentType.BOTTOM_RIGHT:
 			// Both x and y follow the view area's bottom-right corner plus scaled padding, while z
 			// is kept.
-			viewArea = Camera.main.ScreenToWorldPoint(new Vector3(MApplication.instance.viewArea.xMax + aligmentPadding.x*MApplication.instance.scaleFactor, MApplication.instance.viewArea.y+aligmentPadding.y*MApplication.instance.scaleFactor));
-			viewAreaPos = transform.position;
-			viewAreaPos.x = viewArea.x;
-			viewAreaPos.y = viewArea.y;
-			transform.position = viewAreaPos;
+			worldPoint = Camera.main.ScreenToWorldPoint(new Vector3(MApplication.instance.viewArea.xMax + aligmentPadding.x*MApplication.instance.scaleFactor, MApplication.instance.viewArea.y+aligmentPadding.y*MApplication.instance.scaleFactor));
+			position = transform.position;
+			position.x = worldPoint.x;
+			position.y = worldPoint.y;
+			transform.position = position;
 			break;
 		}
 	}

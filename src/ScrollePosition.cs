@@ -57,11 +57,11 @@ public class ScrollePosition : MonoBehaviour
 		case AligmentType.BOTTOM_RIGHT:
 			// Screen y grows upward, so viewArea.y is the bottom edge; padding scales with
 			// scaleFactor.
-			Vector3 coordinat = Camera.main.ScreenToWorldPoint(new Vector3(MApplication.instance.viewArea.xMax + aligmentPadding.x*MApplication.instance.scaleFactor, MApplication.instance.viewArea.y + aligmentPadding.y*MApplication.instance.scaleFactor));
+			Vector3 corner = Camera.main.ScreenToWorldPoint(new Vector3(MApplication.instance.viewArea.xMax + aligmentPadding.x*MApplication.instance.scaleFactor, MApplication.instance.viewArea.y + aligmentPadding.y*MApplication.instance.scaleFactor));
 			// Only x and y are copied, so the object's depth is kept.
 			Vector3 resultPosition = transform.position;
-			resultPosition.x = coordinat.x;
-			resultPosition.y = coordinat.y;
+			resultPosition.x = corner.x;
+			resultPosition.y = corner.y;
 			transform.position = resultPosition;
 			break;
 		}

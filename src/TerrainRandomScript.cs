@@ -35,12 +35,12 @@ public class TerrainRandomScript : MonoBehaviour {
 		// spawn loop below reads those points.
 		terr.UpdateCollider();
 		collider2D.enabled=true;
-		Vector2[] array=GetComponent<EdgeCollider2D>().points;
+		Vector2[] points=GetComponent<EdgeCollider2D>().points;
 		// The loop skips the first point and the last 20. Points 20, 60, 100… spawn a player unit
 		// and points 40, 80… spawn an enemy, each 2 units above the surface.
-		for(int j=1; j<array.Length-20;j++){
-			Vector2 vec2=array[j];
-			Vector3 pos = new Vector3( vec2.x+transform.position.x,vec2.y+transform.position.y,-1);
+		for(int j=1; j<points.Length-20;j++){
+			Vector2 point=points[j];
+			Vector3 pos = new Vector3( point.x+transform.position.x,point.y+transform.position.y,-1);
 			i++;
 			if(i == 20){
 				pos.y+=2;
