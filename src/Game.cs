@@ -345,8 +345,8 @@ public class Game : MScene {
             if(PlayerScript.aviaStrikeCount<=0 && GameObject.Find("podlojkaOrujie")!=null){
                 if( GameObject.Find("podlojkaOrujie").active){
                 GameObject.Find("weapon4").collider2D.enabled=false;
-                Color test=GameObject.Find("weapon4").renderer.material.color;
-                GameObject.Find("weapon4").renderer.material.color = new Color(test.r,test.g,test.b,0.5f);
+                Color color=GameObject.Find("weapon4").renderer.material.color;
+                GameObject.Find("weapon4").renderer.material.color = new Color(color.r,color.g,color.b,0.5f);
                 }
             }
             if (flagWind) {
